@@ -25,7 +25,7 @@ namespace Valdavan.UI
 		private const int WM_NCHITTEST = 0x0084;
 		private const int HTTRANSPARENT = -1;
 		private const int HTCLIENT = 1;
-		private const int TCM_HITTEST = 0x1315;
+		private const int TCM_HITTEST = 0x130D;
 		#endregion
 
         #region Ctor
@@ -51,9 +51,6 @@ namespace Valdavan.UI
         public override void Initialize(System.ComponentModel.IComponent component)
         {
             base.Initialize(component);
-            DesignerVerb dv   = new DesignerVerb("Add Tab", new EventHandler(OnAddPage));
-            DesignerVerb dv2  = new DesignerVerb("Remove Tab", new EventHandler(OnRemovePage));
-            m_verbs.AddRange(new DesignerVerb[] { dv, dv2 });
         }
         #endregion
 
