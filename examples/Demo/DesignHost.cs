@@ -53,7 +53,7 @@ namespace Demo
         {
             string name = Char.ToLower(dataType.Name[0]) + dataType.Name.Substring(1);
             int i = 1;
-            while (container != null && container.Components[name + i] != null)
+            while (container.Components[name + i] != null)
             {
                 i++;
             }
