@@ -53,9 +53,6 @@ namespace WCL
 
 		protected override void OnPaint (PaintEventArgs pevent)
 		{
-			Graphics graphics = pevent.Graphics;
-
-
 			ButtonColors c = NormalColors;
 
 			if (state == States.MouseOver)
@@ -140,7 +137,7 @@ namespace WCL
 			// Show underlines the letter after '&' as a mnemonic instead of printing the '&'.
 			sf.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
 
-			RectangleF rf = (RectangleF) r;
+			RectangleF rf = r;
 			// The text is kept 4 px inside each edge and trimmed with an ellipsis when it does not
 			// fit.
 			rf.Inflate (-4, -4);
