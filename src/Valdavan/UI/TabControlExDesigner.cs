@@ -205,19 +205,19 @@ namespace Valdavan.UI
 			else if (m.Msg == (int) Win32.WM.LBUTTONDOWN)
 			{
                 //Select a TabPage of a TabControl at design-time
-                Point pt = (Control.PointToClient(Cursor.Position));
+                Point pt = Control.PointToClient(Cursor.Position);
                 // A hit makes the clicked tab both the displayed tab and the designer selection,
                 // so its properties show in the grid.
-                RibbonTab toRet = Control.GetTabItemByPoint(pt);
+                RibbonTab clickedTab = Control.GetTabItemByPoint(pt);
 
-                if (toRet != null)
+                if (clickedTab != null)
                 {
-                    Control.SelectedTab = toRet;
-                    ArrayList borderList = new ArrayList();
-                    borderList.Add(toRet);
+                    Control.SelectedTab = clickedTab;
+                    ArrayList selectedComponents = new ArrayList();
+                    selectedComponents.Add(clickedTab);
 
-                    ISelectionService m_selectSvc = (ISelectionService)GetService(typeof(ISelectionService));
-                    m_selectSvc.SetSelectedComponents(borderList);
+                    ISelectionService selectionService = (ISelectionService)GetService(typeof(ISelectionService));
+                    selectionService.SetSelectedComponents(selectedComponents);
                 }
 			}
         }
